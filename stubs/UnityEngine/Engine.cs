@@ -68,8 +68,9 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = Time.timeScale / 60f;
             Time.time += Time.deltaTime;
-            foreach (var b in Live().Where(b => !b.started).ToList())
+            foreach (var b in Live())
             {
+                if (b.started) continue;
                 b.started = true;
                 Call(b, "Start");
             }

@@ -97,7 +97,7 @@ public static class Player
     static void Look()
     {
         Engine.Print("time " + Time.time.ToString("0.00") + (Time.timeScale == 0 ? ", paused" : ""));
-        foreach (var go in Engine.Objects.Where(go => go.activeInHierarchy && go.GetComponent<Renderer>() != null && go.GetComponent<Renderer>().enabled))
+        foreach (var go in Engine.Objects.Where(go => go.activeInHierarchy && go.GetComponent<Renderer>()?.enabled == true))
         {
             var shown = go.name + " at " + go.transform.position;
             if (!go.transform.rotation.Equals(Quaternion.identity)) shown += ", facing " + go.transform.forward;

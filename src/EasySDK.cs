@@ -125,7 +125,7 @@ public class EasySDK : MonoBehaviour
 	#endregion
 
 	/// <summary>
-	/// Starts true so the first pause callback reports a pause.
+	/// The state the last pause callback reported.
 	/// </summary>
 	private bool isPause = true;
 
@@ -163,11 +163,11 @@ public class EasySDK : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each call flips isPause, so calls alternate between onPause and onResume, beginning with
-	/// onPause.
+	/// The engine says whether the app is paused, once as it starts and then on each change.
 	/// </summary>
-	void OnApplicationPause()
+	void OnApplicationPause(bool pauseStatus)
 	{
+        isPause = pauseStatus;
         if (isPause)
         {
             UmengController.onPause();
@@ -176,7 +176,6 @@ public class EasySDK : MonoBehaviour
         {
             UmengController.onResume(umengAppKey, UmengController.channel);
         }
-        isPause = !isPause;
 	}
 
 	void OnApplicationQuit()

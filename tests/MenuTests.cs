@@ -100,6 +100,7 @@ public class MenuTests : PlayerTest
     public void AnalyticsPauseAndResumeAlternate()
     {
         Start("Start");
+        Assert.DoesNotContain("onPause", Output);
         Clear();
         Do("background", "foreground", "background");
         Assert.Equal("phone: onPause(currentActivity)\nphone: onResume(currentActivity, \"YOUR_UMENG_APP_KEY\", \"xiaomi\")\nphone: onPause(currentActivity)\n", Output);

@@ -73,6 +73,8 @@ namespace UnityEngine
                 if (b.started) continue;
                 b.started = true;
                 Call(b, "Start");
+                // As Unity does, each behaviour hears once, as it starts, that the app is running.
+                Call(b, "OnApplicationPause", false);
             }
             foreach (var b in Live()) if (b.started) Call(b, "Update");
             foreach (var r in routines.ToArray()) Step(r);

@@ -28,6 +28,10 @@ public class Sound: MonoBehaviour{
 		
 		Instance = this;
 		
+		SoundSource =gameObject.AddComponent<AudioSource>();
+		
+		SoundSource1 =gameObject.AddComponent<AudioSource>();
+		
 		// Shifts this object one unit along x over 0.3 seconds when it wakes.
 		iTween.MoveAdd(gameObject,iTween.Hash(
 											"x",1,
@@ -140,14 +144,9 @@ public class Sound: MonoBehaviour{
 	
 	
 	/// <summary>
-	/// Both sources are created here, not in Awake, so a call to a sound method before this Start
-	/// runs finds them null.
+	/// Both sources are created in Awake, so a sound method may be called before this Start runs.
 	/// </summary>
 	void Start () {
-		
-		SoundSource =gameObject.AddComponent<AudioSource>();
-		
-		SoundSource1 =gameObject.AddComponent<AudioSource>();
 		
 		
 	}

@@ -27,6 +27,10 @@ public class MenuTests : PlayerTest
         Assert.Equal("10", Get<tk2dSprite>("voice").spriteName);
         Assert.Equal(1, Obj("voice").transform.localScale.x);
 
+        // Another script's Start may run before Sound's and play through Instance.
+        new GameObject("early").AddComponent<Sound>();
+        Sound.Instance.StartbackSound();
+
         PlayerPrefs.SetInt("voice", -1);
         Clear();
         Start("Start");

@@ -26,8 +26,9 @@ public class SDKUtil
             string imgPath = Application.dataPath + "/Plugins/Android/res/drawable-ldpi/shareimg.jpg";
             // FileMode.Create overwrites any previous image, and the drawable-ldpi folder must
             // already exist.
+            byte[] png = shareimg.EncodeToPNG();
             BinaryWriter bw = new BinaryWriter(new FileStream(imgPath, FileMode.Create));
-            bw.Write(shareimg.EncodeToPNG());
+            bw.Write(png);
             bw.Flush();
             bw.Close();
             Debug.Log("commit succuss");

@@ -227,7 +227,7 @@ public class ButtonControl : MonoBehaviour {
 			a=false;
 		}
 					
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			EasySDK.CallExit();
 		}

@@ -94,9 +94,8 @@ public class Dolphins : MonoBehaviour {
             StartCoroutine("Step");
             canReplay = false;
         }
-		// GetKey is true on every frame the key is held, so the exit call repeats until the key is
-		// released.
-		if (Input.GetKey(KeyCode.Escape))
+		// GetKeyDown is true only on the frame the key goes down, so holding it exits once.
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			EasySDK.CallExit();
 		}

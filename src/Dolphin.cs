@@ -56,7 +56,7 @@ public class Dolphin : MonoBehaviour {
 			
 			// Otherwise this is a landing: the splash and its sound start at 0.25 seconds, and the
 			// dolphin hides 0.08 seconds later.
-			Water.a=true;
+			Water.landingSplash=true;
 
 			yield return new WaitForSeconds(0.08f);
 			
@@ -75,7 +75,7 @@ public class Dolphin : MonoBehaviour {
 		
 		if(GameControl.Isjump_1 ){
 			
-			Water.b=true;
+			Water.takeOffSplash=true;
 			
 			renderer.enabled=true;
 			// The splash is placed 0.8 to the right of the landing point, which is 1.5 distances
@@ -98,7 +98,7 @@ public class Dolphin : MonoBehaviour {
 		}
 		
 		if(GameControl.Isjump_2 ){
-			Water.b=true;
+			Water.takeOffSplash=true;
 			renderer.enabled=true;
 			water.transform.localPosition=new Vector3(GameControl.TimePosition.x+1.5f*GameControl.distance+0.8f,5.7f,-0.45f);
 			water.Play("Dolphin");
@@ -117,7 +117,7 @@ public class Dolphin : MonoBehaviour {
 		}
 		
 		if(GameControl.Isjump_3 ){
-			Water.b=true;
+			Water.takeOffSplash=true;
 			renderer.enabled=true;
 			water.transform.localPosition=new Vector3(GameControl.TimePosition.x+1.5f*GameControl.distance+0.8f,5.7f,-0.45f);
 			water.Play("Dolphin");

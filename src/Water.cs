@@ -4,13 +4,13 @@ using UMGAL;
 public class Water : MonoBehaviour {
 
 	tk2dSpriteAnimator water;
-	public static bool b=false;
-	public static bool a=false;
+	public static bool takeOffSplash=false;
+	public static bool landingSplash=false;
 	void Start ()
 	{
 		water = GetComponent<tk2dSpriteAnimator>();
-		a=false;
-		b=false;
+		landingSplash=false;
+		takeOffSplash=false;
 	}
 	
 
@@ -22,15 +22,15 @@ public class Water : MonoBehaviour {
 			transform.Recycle();//回收对象
 		}
 		// Both flags play the same animation once, then clear themselves.
-		if(b)
+		if(takeOffSplash)
 		{
 			water.Play("Water1");
-			b = false;
+			takeOffSplash = false;
 		}
-		if(a)
+		if(landingSplash)
 		{
 			water.Play("Water1");
-			a = false;
+			landingSplash = false;
 		}
 	}
 }

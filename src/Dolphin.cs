@@ -6,7 +6,7 @@ using System.Collections;
 public class Dolphin : MonoBehaviour {
 	
 	
-	tk2dSpriteAnimator water;
+	tk2dSpriteAnimator anim;
 	
 	public static bool disappearEnabled;
 	
@@ -20,7 +20,7 @@ public class Dolphin : MonoBehaviour {
 		firstrecord.text=PlayerPrefs.GetFloat("FristRecord").ToString("f2");
 		secondrecord.text=PlayerPrefs.GetFloat("SecondRecord").ToString("f2");
 		thirdrecord.text=PlayerPrefs.GetFloat("ThirdRecord").ToString("f2");
-		water=GetComponent<tk2dSpriteAnimator>();
+		anim=GetComponent<tk2dSpriteAnimator>();
 		
 		// Hidden until a jump starts; each jump shows it again.
 		renderer.enabled=false;
@@ -78,10 +78,10 @@ public class Dolphin : MonoBehaviour {
 			Water.takeOffSplash=true;
 			
 			renderer.enabled=true;
-			// The splash is placed 0.8 to the right of the landing point, which is 1.5 distances
+			// The dolphin is placed 0.8 to the right of the landing point, which is 1.5 distances
 			// ahead of TimePosition.
-			water.transform.localPosition=new Vector3(GameControl.TimePosition.x+1.5f*GameControl.distance+0.8f,5.7f,-0.45f);
-			water.Play("Dolphin");
+			anim.transform.localPosition=new Vector3(GameControl.TimePosition.x+1.5f*GameControl.distance+0.8f,5.7f,-0.45f);
+			anim.Play("Dolphin");
 			
 			// MoveAdd is relative, so the jump moves x by distance minus 3.5, added to the current
 			// position.
@@ -100,8 +100,8 @@ public class Dolphin : MonoBehaviour {
 		if(GameControl.Isjump_2 ){
 			Water.takeOffSplash=true;
 			renderer.enabled=true;
-			water.transform.localPosition=new Vector3(GameControl.TimePosition.x+1.5f*GameControl.distance+0.8f,5.7f,-0.45f);
-			water.Play("Dolphin");
+			anim.transform.localPosition=new Vector3(GameControl.TimePosition.x+1.5f*GameControl.distance+0.8f,5.7f,-0.45f);
+			anim.Play("Dolphin");
 			
 			// The move grows with jump size: 2 distances minus 3.5 for the second button, 3
 			// distances for the third.
@@ -119,8 +119,8 @@ public class Dolphin : MonoBehaviour {
 		if(GameControl.Isjump_3 ){
 			Water.takeOffSplash=true;
 			renderer.enabled=true;
-			water.transform.localPosition=new Vector3(GameControl.TimePosition.x+1.5f*GameControl.distance+0.8f,5.7f,-0.45f);
-			water.Play("Dolphin");
+			anim.transform.localPosition=new Vector3(GameControl.TimePosition.x+1.5f*GameControl.distance+0.8f,5.7f,-0.45f);
+			anim.Play("Dolphin");
 			
 			iTween.MoveAdd(gameObject,iTween.Hash(
 											"x",-3.8f+3*GameControl.distance+0.3f,

@@ -32,17 +32,17 @@ public class ButtonControl : MonoBehaviour {
 	public Transform jump_3;
 	
 	public Transform stopEnabled;//game over 禁止暂停按钮
-	private bool a;//判断是否通关一次
+	private bool victoryPending;//判断是否通关一次
 	
 	private bool victoryEnabled;
 	
 	public Transform victory;
 
-	float f;
-	float s;
-	float t;
+	float firstBest;
+	float secondBest;
+	float thirdBest;
 
-	float q;
+	float recordScale;
 	
 	public Transform newRecord;
 	
@@ -53,14 +53,14 @@ public class ButtonControl : MonoBehaviour {
 	public tk2dClippedSprite rainbow;
 	private bool israinbow;
 	private bool isStart;
-	private bool v;
+	private bool showRecord;
 
 	
 	// Use this for initialization
 	void Start () {
 
-		q=0;
-		v=false;
+		recordScale=0;
+		showRecord=false;
 		isStart=false;
 		EndTime=0;
 		israinbow=false;
@@ -69,7 +69,7 @@ public class ButtonControl : MonoBehaviour {
 		star.Stop();
 		stopEnabled.collider.enabled=true;
 		newRecord.renderer.enabled=false;
-		a=true;
+		victoryPending=true;
 		isVictory=false;
 		victoryEnabled=false;
 		StopBack.transform.gameObject.SetActive(false);
@@ -82,9 +82,9 @@ public class ButtonControl : MonoBehaviour {
 		jump_3.collider.enabled=false;
 
 	
-	 	f=PlayerPrefs.GetFloat("FristRecord");
-	 	s=PlayerPrefs.GetFloat("SecondRecord");
-	 	t=PlayerPrefs.GetFloat("ThirdRecord");
+	 	firstBest=PlayerPrefs.GetFloat("FristRecord");
+	 	secondBest=PlayerPrefs.GetFloat("SecondRecord");
+	 	thirdBest=PlayerPrefs.GetFloat("ThirdRecord");
 	}
 	
 	void stop(){
@@ -156,7 +156,7 @@ public class ButtonControl : MonoBehaviour {
 		
 		yield return new WaitForSeconds(0.5f);
 		
-		v=true;
+		showRecord=true;
 	}
 	
 	IEnumerator start(){
@@ -190,30 +190,30 @@ public class ButtonControl : MonoBehaviour {
 		}
 
 		
-		// Runs once per win, since a is cleared at the end of this block.
-		if(isVictory&&a){
+		// Runs once per win, since victoryPending is cleared at the end of this block.
+		if(isVictory&&victoryPending){
 			
 		
 			// A stored 0 means an empty slot, so any time fills it. Example: with 12.5, 14.0 and 0
 			// saved, 13.2 becomes second and 14.0 becomes third.
-			if(f>EndTime||f==0){
+			if(firstBest>EndTime||firstBest==0){
 				newRecord.renderer.enabled=true;
 				newRecord.localScale=new Vector3(0,0,0);
 				// Shifts the old first and second down before the new time is written; the old
 				// third is dropped.
-				PlayerPrefs.SetFloat("ThirdRecord",s);
-				PlayerPrefs.SetFloat("SecondRecord",f);
+				PlayerPrefs.SetFloat("ThirdRecord",secondBest);
+				PlayerPrefs.SetFloat("SecondRecord",firstBest);
 				PlayerPrefs.SetFloat("FristRecord",EndTime);
 				
 			}
 			
-			else if(s>EndTime||s==0){
-				PlayerPrefs.SetFloat("ThirdRecord",s);
+			else if(secondBest>EndTime||secondBest==0){
+				PlayerPrefs.SetFloat("ThirdRecord",secondBest);
 				PlayerPrefs.SetFloat("SecondRecord",EndTime);
 			}
 			
 			
-			else if(t>EndTime||t==0){
+			else if(thirdBest>EndTime||thirdBest==0){
 				PlayerPrefs.SetFloat("ThirdRecord",EndTime);
 			}
 			
@@ -224,7 +224,7 @@ public class ButtonControl : MonoBehaviour {
 			thirdrecord.text=PlayerPrefs.GetFloat("ThirdRecord").ToString("f2");
 			
 			StartCoroutine("Victory");
-			a=false;
+			victoryPending=false;
 		}
 					
 		if (Input.GetKeyDown(KeyCode.Escape))
@@ -254,14 +254,14 @@ public class ButtonControl : MonoBehaviour {
 			}
 		}
 		
-		if(v){
-			if(q<1){
+		if(showRecord){
+			if(recordScale<1){
 				
 				// Scales the record badge up by 0.03 per frame, then clamps it to exactly 1.
-				q+=0.03f;
-				newRecord.localScale=new Vector3(q,q,q);
+				recordScale+=0.03f;
+				newRecord.localScale=new Vector3(recordScale,recordScale,recordScale);
 			}
-			if(q>=1){
+			if(recordScale>=1){
 				newRecord.localScale=new Vector3(1,1,1);
 			}
 		}

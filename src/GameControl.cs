@@ -20,8 +20,8 @@ public class GameControl : MonoBehaviour {
 	int[] jumpSequence;//每段的长度（1~3），玩家需要按对应的按钮
 	int obstacleType;
 	int segmentIndex;
-	int count;
-	int number;
+	int tilesLeft;
+	int jumpIndex;
 	int tileIndex;
 	int playerTile;
 	public static float distance;
@@ -88,11 +88,11 @@ public class GameControl : MonoBehaviour {
 		}
 
 		nextTime = 0f;
-		number = -1;
+		jumpIndex = -1;
 		tileIndex = 1;
 		playerTile = 0;
-		// count holds how many tiles of the current segment are still to be spawned.
-		count = jumpSequence[0];
+		// tilesLeft holds how many tiles of the current segment are still to be spawned.
+		tilesLeft = jumpSequence[0];
 		segmentIndex = 1;
 
 		PlaceAt(water.Spawn().gameObject, 0.5f, 0.55f, 4.1f);
@@ -131,8 +131,8 @@ public class GameControl : MonoBehaviour {
 	/// </summary>
 	void SpawnTile(float offset)
 	{
-		count--;
-		if (count > 0)
+		tilesLeft--;
+		if (tilesLeft > 0)
 		{
 			obstacleType = Random.Range(1, 5);
 			tileTypes[tileIndex] = obstacleType;
@@ -153,17 +153,17 @@ public class GameControl : MonoBehaviour {
 				PlaceAt(shone.Spawn().gameObject, offset);
 			}
 		}
-		// After the 20th water tile, no further segment is started, so count goes negative and any
-		// later calls place nothing.
-		if (count == 0 && segmentIndex != 20)
+		// After the 20th water tile, no further segment is started, so tilesLeft goes negative
+		// and any later calls place nothing.
+		if (tilesLeft == 0 && segmentIndex != 20)
 		{
 			tileTypes[tileIndex] = 5;
 			PlaceAt(water.Spawn().gameObject, offset, 0.55f, 4.1f);
-			count = jumpSequence[segmentIndex++];
+			tilesLeft = jumpSequence[segmentIndex++];
 		}
 		// The final water tile gets the finish object. Two stones after it give the last jump
 		// tiles to land on.
-		if (count == 0 && segmentIndex == 20)
+		if (tilesLeft == 0 && segmentIndex == 20)
 		{
 			tileTypes[tileIndex] = 5;
 			tileTypes[tileIndex + 1] = 4;
@@ -214,7 +214,7 @@ public class GameControl : MonoBehaviour {
 
 		Sound.Instance.JumpUpSound();
 		playerTile += step;
-		number++;
+		jumpIndex++;
 		if (step == 1)
 		{
 			Isjump_1 = true;
@@ -228,12 +228,12 @@ public class GameControl : MonoBehaviour {
 			Isjump_3 = true;
 		}
 
-		// number counts jumps. It must advance once per press so it stays in step with
+		// jumpIndex counts jumps. It must advance once per press so it stays in step with
 		// jumpSequence.
-		if (jumpSequence[number] == step)
+		if (jumpSequence[jumpIndex] == step)
 		{
 			// Jump 19 is the 20th, which finishes the course.
-			if (number == 19)
+			if (jumpIndex == 19)
 			{
 				Sound.Instance.SoundSource1.Stop();
 				ButtonControl.isVictory = true;

@@ -126,9 +126,7 @@ public class ButtonControl : MonoBehaviour {
 	
 	void share(){
 		
-		string ShareContent=null;
-		
-		ShareContent = "又通关了，快来挑战我的记录吧！！http://store.example/product/0000/552/403_1.html?from=1152_1"
+		string ShareContent = "又通关了，快来挑战我的记录吧！！http://store.example/product/0000/552/403_1.html?from=1152_1"
 +PlayerPrefs.GetFloat("FristRecord")+"秒";	
 		
 		EasySDK.CallShare(ShareContent);

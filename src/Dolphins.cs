@@ -57,8 +57,7 @@ public class Dolphins : MonoBehaviour {
     void share()
     {
         
-        string content = null;
-        content = "快和我一起玩海豚酷跑吧，更多欢乐等着你！！" + "http://store.keke.cn/product/0000/552/403_1.html?from=1152_1";
+        string content = "快和我一起玩海豚酷跑吧，更多欢乐等着你！！" + "http://store.keke.cn/product/0000/552/403_1.html?from=1152_1";
 		EasySDK.CallShare(content);
     }
 

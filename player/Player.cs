@@ -64,9 +64,9 @@ public static class Player
                 GUI.pressed = null;
                 break;
             case "back":
-                Input.keyHeld = Input.keyPressed = KeyCode.Escape;
+                Input.keyPressed = KeyCode.Escape;
                 Engine.Frame();
-                Input.keyHeld = Input.keyPressed = null;
+                Input.keyPressed = null;
                 Input.keyReleased = KeyCode.Escape;
                 if (!Engine.Closed) Engine.Frame();
                 Input.keyReleased = null;

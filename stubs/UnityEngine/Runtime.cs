@@ -27,13 +27,12 @@ namespace UnityEngine
     {
         /// <summary>Set by the player.</summary>
         public static bool mouseHeld, mousePressed;
-        /// <summary>Set by the player: the key held, pressed, or released, this frame.</summary>
-        public static KeyCode? keyHeld, keyPressed, keyReleased;
+        /// <summary>Set by the player: the key pressed, or released, this frame.</summary>
+        public static KeyCode? keyPressed, keyReleased;
         public static Vector3 mousePosition;
 
         public static bool GetMouseButton(int button) => button == 0 && mouseHeld;
         public static bool GetMouseButtonDown(int button) => button == 0 && mousePressed;
-        public static bool GetKey(KeyCode key) => keyHeld == key;
         public static bool GetKeyDown(KeyCode key) => keyPressed == key;
         public static bool GetKeyUp(KeyCode key) => keyReleased == key;
     }
